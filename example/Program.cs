@@ -25,14 +25,14 @@ public static class Program
             foreach (string printed in Host.Printed)
                 Console.WriteLine(printed);
             Host.Printed.Clear();
-            answer = answer ?? ScreenText();
-            if (answer != "")
-                Console.WriteLine(answer);
+            foreach (string shown in new[] { answer, ScreenText() })
+                if (!string.IsNullOrEmpty(shown))
+                    Console.WriteLine(shown);
         }
         return 0;
     }
 
-    // Runs one command; gives a line to show instead of the screen, or null.
+    // Runs one command; gives what to show before the screen, or null.
     public static string Run(string[] words)
     {
         try

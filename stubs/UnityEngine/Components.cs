@@ -13,16 +13,10 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public float volume = 1;
-        public bool isPlaying;
 
-        public void Play()
-        {
-            isPlaying = true;
-            Host.Print("sound: " + name);
-        }
-
-        public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
+        public void Play() { Host.Print("sound: " + name); }
+        public void Stop() { }
+        public void Pause() { }
 
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
         {
