@@ -11,7 +11,7 @@ namespace UnityEngine
         readonly string className;
         readonly List<string> calls = new List<string>();
 
-        public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+        public AndroidJavaObject(string className) { this.className = className; }
 
         public T GetStatic<T>(string field)
         {

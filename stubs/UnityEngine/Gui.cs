@@ -15,7 +15,6 @@ namespace UnityEngine
         public string name;
         public GUIStyleState normal = new GUIStyleState();
 
-        public GUIStyle() { }
         public GUIStyle(string name) { this.name = name; }
     }
 

@@ -80,7 +80,6 @@ namespace UnityEngine
             // A click is handled in its own pass; the screen is what the pass after it draws.
             if (click != null)
                 Gui();
-            click = null;
             Gui();
             foreach (GameObject gone in destroyed)
                 Remove(gone);
