@@ -45,7 +45,7 @@ static class Game
 
     public static void Do(string command) { Assert.Null(Program.Run(command.Split(' '))); }
 
-    public static bool Shows(string name) { return Host.Controls.Any(c => c.Style == name || Program.Text(c) == name); }
+    public static bool Shows(string name) { return Program.Find(name) != null; }
 
     public static string Saved(string key)
     {
