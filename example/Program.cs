@@ -50,7 +50,6 @@ public static class Program
                 case "touch": Host.Touch(Number(words[1])); return null;
                 case "key": Host.Key(words[1], words.Length > 2 ? Number(words[2]) : 1); return null;
                 case "tilt": Host.Tilt(float.Parse(words[1], CultureInfo.InvariantCulture)); return null;
-                case "axis": Host.Axis(words[1], float.Parse(words[2], CultureInfo.InvariantCulture)); return null;
                 case "mouse":
                     GameObject target = GameObject.Find(words[1]);
                     if (target == null) return "no object " + words[1];
@@ -66,7 +65,7 @@ public static class Program
         catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
         {
         }
-        return "commands: frames N | click C [F] | tap | touch N | key K [N] | tilt X | axis A V | mouse NAME | pause | objects [NAME] | quit";
+        return "commands: frames N | click C [F] | tap | touch N | key K [N] | tilt X | mouse NAME | pause | objects [NAME] | quit";
     }
 
     static int Number(string word) { return int.Parse(word, CultureInfo.InvariantCulture); }

@@ -52,20 +52,25 @@ static class Game
         return File.ReadAllLines(Prefs).Where(l => l.StartsWith(key + "=")).Select(l => l.Split('=')[1]).FirstOrDefault();
     }
 
-    // Opens level n from the level menu; a locked one is bought first, with billing made to answer
-    // paid for that purchase alone.
+    // Opens level n from the level menu; a locked one is bought first.
     public static void Open(int level)
     {
         if (Convert.ToBoolean(Globals.lockedLevels[level - 1]))
         {
-            Purchaser.paid = true;
             Do("click " + (level + 1));
-            Do("click buyDollar199");
-            Purchaser.paid = false;
+            Buy("buyDollar199");
             Do("click messageBGStyle");
         }
         Do("click " + (level + 1));
         Host.Frames(2);
+    }
+
+    // Clicks a buy button with billing made to answer paid for that purchase alone.
+    public static void Buy(string button)
+    {
+        Purchaser.paid = true;
+        try { Do("click " + button); }
+        finally { Purchaser.paid = false; }
     }
 
     public static void Play(int level)

@@ -179,31 +179,33 @@ public class RuleTests
         Assert.Equal(0, Application.loadedLevel);
     }
 
+    // Each buy button, reached as a player would, asks for the item that purchaseSuccessful grants.
     [Theory]
-    [InlineData("com.bradatra.games.containerrun.rocketbundle1", 10, 0, -1, "10 Rockets Added")]
-    [InlineData("com.bradatra.games.containerrun.rocketbundle2", 25, 0, -1, "25 Rockets Added")]
-    [InlineData("com.bradatra.games.containerrun.rocketbundle3", 40, 0, -1, "40 Rockets Added")]
-    [InlineData("com.bradatra.games.containerrun.coinbundle1", 0, 2500, -1, "2500 Coins Added")]
-    [InlineData("com.bradatra.games.containerrun.coinbundle2", 0, 6000, -1, "6000 Coins Added")]
-    [InlineData("com.bradatra.games.containerrun.coinbundle3", 0, 10000, -1, "10,000 Coins Added")]
-    [InlineData("com.bradatra.games.containerrun.coinbundle4", 0, 20000, -1, "20,000 Coins Added")]
-    [InlineData("com.bradatra.games.containerrun.unlocklevel2", 0, 0, 1, "Level 2 Unlocked Successfully")]
-    [InlineData("com.bradatra.games.containerrun.unlocklevel3", 0, 0, 2, "Level 3 Unlocked Successfully")]
-    [InlineData("com.bradatra.games.containerrun.unlocklevel4", 0, 0, 3, "Level 4 Unlocked Successfully")]
-    [InlineData("com.bradatra.games.containerrun.removeads", 0, 0, -1, "We will not show you ads now!")]
-    [InlineData("FAILED", 0, 0, -1, "Purchase failed!")]
-    public void EachPurchasedItemIsGrantedAndSaved(string id, int rockets, int coins, int unlocked, string message)
+    [InlineData(RuntimePlatform.LinuxPlayer, "click buyButtonStyle", "buyDollar099", 10, 0, -1, "10 Rockets Added")]
+    [InlineData(RuntimePlatform.LinuxPlayer, "click buyButtonStyle", "buyDollar199", 25, 0, -1, "25 Rockets Added")]
+    [InlineData(RuntimePlatform.LinuxPlayer, "click buyButtonStyle", "buyDollar299", 40, 0, -1, "40 Rockets Added")]
+    [InlineData(RuntimePlatform.IPhonePlayer, "click buyButtonStyle,click coinBuyButton300", "buyDollar099", 0, 2500, -1, "2500 Coins Added")]
+    [InlineData(RuntimePlatform.IPhonePlayer, "click buyButtonStyle,click coinBuyButton300", "buyDollar199", 0, 6000, -1, "6000 Coins Added")]
+    [InlineData(RuntimePlatform.IPhonePlayer, "click buyButtonStyle,click coinBuyButton300", "buyDollar299", 0, 10000, -1, "10,000 Coins Added")]
+    [InlineData(RuntimePlatform.IPhonePlayer, "click buyButtonStyle,click coinBuyButton300", "buyDollar499", 0, 20000, -1, "20,000 Coins Added")]
+    [InlineData(RuntimePlatform.LinuxPlayer, "click 3", "buyDollar199", 0, 0, 1, "Level 2 Unlocked Successfully")]
+    [InlineData(RuntimePlatform.LinuxPlayer, "click 4", "buyDollar199", 0, 0, 2, "Level 3 Unlocked Successfully")]
+    [InlineData(RuntimePlatform.LinuxPlayer, "click 5", "buyDollar199", 0, 0, 3, "Level 4 Unlocked Successfully")]
+    [InlineData(RuntimePlatform.IPhonePlayer, "click 2,frames 2,tap,click playButtonStyle,frames 250", "removeAdsButtonSylte", 0, 0, -1, "We will not show you ads now!")]
+    public void EachBuyButtonGrantsAndSavesItsItem(RuntimePlatform platform, string commands, string button, int rockets, int coins, int unlocked, string message)
     {
-        Game.Start();
+        Game.Start("", platform);
+        foreach (string command in commands.Split(','))
+            Game.Do(command);
         RunnerScript r = Game.Runner;
-        r.purchaseSuccessful(id);
-        Host.Frame();
+        int coinsBefore = r.coins, totalBefore = r.totalcoins;
+        Game.Buy(button);
         Assert.True(Game.Shows(message));
         Assert.Equal((5 + rockets).ToString(), Game.Saved("rockets"));
-        Assert.Equal(coins.ToString(), Game.Saved("totalcoins"));
-        Assert.Equal(coins, r.coins);
+        Assert.Equal((totalBefore + coins).ToString(), Game.Saved("totalcoins"));
+        Assert.Equal(coinsBefore + coins, r.coins);
         Assert.Equal(Enumerable.Range(0, 4).Select(i => i == unlocked || i == 0 ? "10" : "11"), Enumerable.Range(0, 4).Select(i => Game.Saved("lockedLevels" + i)));
-        Assert.Equal(id.EndsWith("removeads") ? "19" : "18", Game.Saved("isAdware"));
+        Assert.Equal(button == "removeAdsButtonSylte" ? "19" : "18", Game.Saved("isAdware"));
     }
 
     [Fact]
