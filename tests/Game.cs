@@ -80,6 +80,12 @@ static class Game
         Do("click playButtonStyle");
     }
 
+    // The objects tagged tag, nearest the level start first.
+    public static GameObject[] Tagged(string tag)
+    {
+        return GameObject.FindGameObjectsWithTag(tag).OrderBy(g => g.transform.position.z).ToArray();
+    }
+
     public static void MoveJustin(float x, float z)
     {
         Justin.position = new Vector3(x, Justin.position.y, z);

@@ -109,7 +109,7 @@ public class JobTests
     {
         Game.Start();
         Game.Play(3);
-        GameObject first = GameObject.FindGameObjectsWithTag("containerblocker").OrderBy(g => g.transform.position.z).First();
+        GameObject first = Game.Tagged("containerblocker")[0];
         Game.MoveJustin(15, Scenes.StartZ + 160);
         Host.Frame();
         Assert.Equal(Game.Justin.position.z + 210, first.transform.position.z, 0);
@@ -238,7 +238,7 @@ public class JobTests
         Game.Do("click fireButtonStyle");
         for (int i = 0; i < 100 && !Host.Printed.Contains("log: *******ROCKET HIT"); i++)
             Host.Frame();
-        GameObject moved = GameObject.FindGameObjectsWithTag("containerblocker").OrderBy(g => g.transform.position.z).First();
+        GameObject moved = Game.Tagged("containerblocker")[0];
         Assert.InRange(Game.Justin.position.z - 50 - moved.transform.position.z, 0, 0.25f);
         Assert.False(Game.Runner.rocketInTheAir);
         Assert.DoesNotContain(Host.Active(), g => g.name == "Missile(Clone)");

@@ -250,7 +250,7 @@ public class RuleTests
         {
             Game.Start();
             Game.Play(level);
-            GameObject[] containers = GameObject.FindGameObjectsWithTag("containerblocker").OrderBy(g => g.transform.position.z).ToArray();
+            GameObject[] containers = Game.Tagged("containerblocker");
             float first = containers[0].transform.position.z;
             // Too near the end to find room ahead: they stay behind.
             Game.MoveJustin(1, Scenes.StartZ + 420);
@@ -275,7 +275,7 @@ public class RuleTests
         {
             Game.Start();
             Game.Play(level);
-            GameObject[] trucks = GameObject.FindGameObjectsWithTag("truck").OrderBy(g => g.transform.position.z).ToArray();
+            GameObject[] trucks = Game.Tagged("truck");
             Game.MoveJustin(level == 2 ? -3 : 0, Scenes.StartZ + 410);
             Host.Frame();
             float z = Game.Justin.position.z + 100;
@@ -294,7 +294,7 @@ public class RuleTests
         Game.Start();
         Game.Play(3);
         Host.Frame();
-        GameObject[] groups = GameObject.FindGameObjectsWithTag("coinGroup").OrderBy(g => g.transform.position.z).ToArray();
+        GameObject[] groups = Game.Tagged("coinGroup");
         float justin = Game.Justin.position.z;
         Assert.Equal(new[] { 100f, 150f, 200f }, groups.Select(g => (float)Math.Round(g.transform.position.z - justin)));
         Assert.All(groups, g => Assert.InRange(g.transform.position.x, -13, 14));
