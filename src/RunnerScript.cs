@@ -205,8 +205,8 @@ public class RunnerScript : MonoBehaviour
         // Throttles the per-step logic to about 30 runs a second, so movement amounts per step are
         // tied to this rate rather than to the frame rate. Time.timeSinceLevelLoad is scaled time
         // and stops advancing while timeScale is 0, so updateState does not run while the game is
-        // paused.
-        if (Time.timeSinceLevelLoad - lastUpdate <= updateFrequency)
+        // paused, except on a frame whose back key press would otherwise be lost.
+        if (Time.timeSinceLevelLoad - lastUpdate <= updateFrequency && !Input.GetKeyDown(KeyCode.Escape))
             return;
         updateState();
         //update done at the end
@@ -216,7 +216,8 @@ public class RunnerScript : MonoBehaviour
 
     public virtual void  updateState()
     {
-        // Back/Escape closes settings, messages, the shop and help by returning to oldgamestate.
+        // Back/Escape closes settings, the shop and help by returning to oldgamestate, and a
+        // message by returning to the state it was shown over.
         // Anywhere else it pauses a running game and asks for quit confirmation.
         if (Input.GetKeyDown(KeyCode.Escape))
         {
@@ -224,7 +225,7 @@ public class RunnerScript : MonoBehaviour
             if (gamestate == GAME_STATE_SETTINGS)
             { gamestate = oldgamestate; }
             else if (gamestate == GAME_STATE_SHOWING_MESSAGE || gamestate == GAME_STATE_ROCKET_SHOP || gamestate == GAME_STATE_HELP)
-            { gamestate = oldgamestate; }
+            { gamestate = gamestate == GAME_STATE_SHOWING_MESSAGE ? premessageboxgamestate : oldgamestate; }
             else
             {
                 if (gamestate == GAME_STATE_PLAYING)

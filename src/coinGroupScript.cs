@@ -51,6 +51,12 @@ public class coinGroupScript : MonoBehaviour {
 					// The int Range excludes its maximum, so x runs from -13 to 14.
 					position.x = UnityEngine.Random.Range(-13, 15);
 					transform.position = position;
+
+					// Coins collected on the last pass are shown and collectable again.
+					foreach (Transform child in transform) {
+						child.GetComponent<Collider>().enabled = true;
+						child.GetComponent<Renderer>().enabled = true;
+					}
 				}
 			}
 		}

@@ -206,6 +206,12 @@ public class JobTests
         Game.Do("click No");
         Assert.Equal(RunnerScript.GAME_STATE_PLAYING, Game.State);
         Assert.False(Game.Runner.gamePaused);
+        Game.Do("click pauseButtonStyle");
+        Host.Frame();
+        Host.Key("escape", 1);
+        Assert.Equal(RunnerScript.GAME_STATE_AREYOUSURE, Game.State);
+        Game.Do("click No");
+        Assert.False(Game.Runner.gamePaused);
         Host.Frames(2);
         Host.Key("f", 1);
         Game.Do("click Yes");

@@ -221,7 +221,8 @@ public class RuleTests
         Game.Do("click buyButtonStyle");
         Game.Do("click coinBuyButton300");
         Host.Key("escape", 1);
-        Assert.Equal(RunnerScript.GAME_STATE_MENU_LEVELS, Game.State);
+        Assert.Equal(RunnerScript.GAME_STATE_ROCKET_SHOP, Game.State);
+        Host.Key("escape", 1);
 
         Game.Open(1);
         Host.Tap();
@@ -298,6 +299,15 @@ public class RuleTests
         float justin = Game.Justin.position.z;
         Assert.Equal(new[] { 100f, 150f, 200f }, groups.Select(g => (float)Math.Round(g.transform.position.z - justin)));
         Assert.All(groups, g => Assert.InRange(g.transform.position.x, -13, 14));
+        // A group whose coins were collected comes back with them shown and collectable.
+        Transform first = groups[0].transform;
+        Game.MoveJustin(first.position.x, first.position.z + 6);
+        Host.Frame();
+        Assert.Equal(1, Game.Runner.coins);
+        Game.MoveJustin(1, first.position.z + 60);
+        Host.Frame();
+        Assert.True(first.position.z > Game.Justin.position.z);
+        Assert.All(first.Cast<Transform>(), c => Assert.True(c.GetComponent<Collider>().enabled && c.GetComponent<Renderer>().enabled));
         Game.MoveJustin(1, Scenes.EndZ - 20);
         Host.Frame();
         Assert.All(groups, g => Assert.True(g.transform.position.z < Scenes.EndZ));
