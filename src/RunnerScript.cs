@@ -304,10 +304,9 @@ public class RunnerScript : MonoBehaviour
             // Clamp on the left edge, shared by all levels. The right edge depends on the level.
             if(transform.position.x < (-14))
             {
-                int temp = -14;
-                Vector3 temppos = transform.position;
-                temppos.x = temp;
-                transform.position = temppos;
+                Vector3 clampedPosition = transform.position;
+                clampedPosition.x = -14;
+                transform.position = clampedPosition;
             }
             //2 lanes
             if (Application.loadedLevelName == "one" || Application.loadedLevelName == "two")
@@ -315,10 +314,9 @@ public class RunnerScript : MonoBehaviour
                 // Levels "one" and "two" allow x from -14 to -3 only.
                 if (transform.position.x > (-3))
                 {
-                    int temp3 = -3;
-                    Vector3 temppos2 = transform.position;
-                    temppos2.x = temp3;
-                    transform.position = temppos2;
+                    Vector3 clampedPosition = transform.position;
+                    clampedPosition.x = -3;
+                    transform.position = clampedPosition;
                 }
             }
             else if (Application.loadedLevelName == "three" || Application.loadedLevelName == "four")
@@ -326,10 +324,9 @@ public class RunnerScript : MonoBehaviour
                 // Levels "three" and "four" allow x from -14 to 15.
                 if (transform.position.x > 15)
                 {
-                    int temp3 = 15;
-                    Vector3 temppos2 = transform.position;
-                    temppos2.x = temp3;
-                    transform.position = temppos2;
+                    Vector3 clampedPosition = transform.position;
+                    clampedPosition.x = 15;
+                    transform.position = clampedPosition;
                 }
             }
             // Passing the z of LevelEndEmptyObject ends the level. The object is looked up by name
@@ -461,26 +458,23 @@ public class RunnerScript : MonoBehaviour
     }
     public virtual void fire()
     {
-		bool boolTrue = true;
         // A rocket already in flight blocks firing. It does not consume a rocket or show a
         // message.
-        if( rocketInTheAir == boolTrue)
+        if (rocketInTheAir)
             return;
         // With no rockets the player gets a message instead, which also leaves the playing state.
         if (Globals.rockets == 0)
             showMessage(MESSAGE_TYPE_TEXT, "Not enough rockets. ");
         else
         {
-            GameObject newMissilePrefab = null;
-            GameObject newMissile = null;
             int missileSpeed = 20;
             
-            newMissilePrefab = GameObject.Find("Missile");
+            GameObject launcherMissile = GameObject.Find("Missile");
             
-            Vector3 missiletransform = newMissilePrefab.transform.position;
-            missiletransform.z = missiletransform.z + 0.85f;
+            Vector3 missilePosition = launcherMissile.transform.position;
+            missilePosition.z = missilePosition.z + 0.85f;
             
-            newMissile = (GameObject)Instantiate(newMissilePrefab, missiletransform, newMissilePrefab.transform.rotation);
+            GameObject newMissile = (GameObject)Instantiate(launcherMissile, missilePosition, launcherMissile.transform.rotation);
             newMissile.AddComponent(typeof(Rigidbody));
             newMissile.GetComponent<Rigidbody>().mass = 50;
             newMissile.GetComponent<Rigidbody>().useGravity = false;
@@ -494,7 +488,7 @@ public class RunnerScript : MonoBehaviour
             Globals.rockets--;
 
 
-            AudioSource.PlayClipAtPoint(explosion1, newMissilePrefab.transform.position); 
+            AudioSource.PlayClipAtPoint(explosion1, launcherMissile.transform.position); 
 				
         }
     }
@@ -502,7 +496,6 @@ public class RunnerScript : MonoBehaviour
 
     public virtual void  OnGUI()
     {
-        bool myBool = true;
         float label1width, label1height;
         int fontSize = 0;
         float shopScreenWidthPerc = 0;
@@ -1419,7 +1412,7 @@ public class RunnerScript : MonoBehaviour
         }
 		// Drawn after all other screens so the paused label sits on top. The y position is kept at
 		// least one label height plus 15 from the top.
-		if(gamePaused==myBool)
+		if(gamePaused)
 			GUI.Box(
                 new Rect(
                     Screen.width/2 - Mathf.Max(Screen.width * 50 / 100, 170)/2,
@@ -1808,43 +1801,39 @@ public class RunnerScript : MonoBehaviour
         
     }
 
-    public virtual void track(string zzz)
+    public virtual void track(string screenName)
     {
-        Scene a = SceneManager.GetActiveScene();
-        string whichlevel = a.name;
-        print(zzz + " Level "+whichlevel);
+        string whichlevel = SceneManager.GetActiveScene().name;
+        print(screenName + " Level "+whichlevel);
         // Level "one" logs screens without the level suffix. All other scenes append the scene
         // name.
         if (Application.loadedLevelName == "one")
-			googleAnalytics.LogScreen(zzz);
+			googleAnalytics.LogScreen(screenName);
 		else
-			googleAnalytics.LogScreen(zzz+" Level "+whichlevel);
+			googleAnalytics.LogScreen(screenName+" Level "+whichlevel);
     }
 
     public virtual void showHideCoins()
     {
         
         // Runs every step in levels "one" and "two" only.
-        string currentTempName = "CointGroupEmpty"+currentVisibleCoinGroupIndex;
-        string nextTempName = "CointGroupEmpty"+(currentVisibleCoinGroupIndex+1);
-        string nextNextTempName = "CointGroupEmpty"+(currentVisibleCoinGroupIndex+2);
-        GameObject currentTempObjet = GameObject.Find(currentTempName);
-        GameObject nextTempObject = GameObject.Find(nextTempName);
-        GameObject nextNextTempObject = GameObject.Find(nextNextTempName);
+        GameObject currentGroup = GameObject.Find("CointGroupEmpty"+currentVisibleCoinGroupIndex);
+        GameObject nextGroup = GameObject.Find("CointGroupEmpty"+(currentVisibleCoinGroupIndex+1));
+        GameObject nextNextGroup = GameObject.Find("CointGroupEmpty"+(currentVisibleCoinGroupIndex+2));
         
         // The current group and the next two groups must exist, or GameObject.Find returns null
         // and these lines throw. Groups are named CointGroupEmpty1, CointGroupEmpty2, and so on.
-        float dist = Vector3.Distance(transform.position, currentTempObjet.transform.position);
-        float dist2 = Vector3.Distance(transform.position, nextTempObject.transform.position);
-        float dist3 = Vector3.Distance(transform.position, nextNextTempObject.transform.position);
+        float dist = Vector3.Distance(transform.position, currentGroup.transform.position);
+        float dist2 = Vector3.Distance(transform.position, nextGroup.transform.position);
+        float dist3 = Vector3.Distance(transform.position, nextNextGroup.transform.position);
 
-        float behind = currentTempObjet.transform.position.z - transform.position.z;
+        float behind = currentGroup.transform.position.z - transform.position.z;
         
         // A group's children are switched on once the player is within 60 units of it. Looking two
         // groups ahead lets the coins appear before they are reached.
         if(dist < 60)
         {
-            foreach (Transform child in currentTempObjet.transform)
+            foreach (Transform child in currentGroup.transform)
             {
                 child.gameObject.SetActive(true);
             }
@@ -1852,7 +1841,7 @@ public class RunnerScript : MonoBehaviour
         
         if (dist2 < 60) 
         {
-            foreach (Transform child in nextTempObject.transform)
+            foreach (Transform child in nextGroup.transform)
             {
                 child.gameObject.SetActive(true);
             }
@@ -1860,7 +1849,7 @@ public class RunnerScript : MonoBehaviour
         
         if (dist3 < 60)
         {
-            foreach (Transform child in nextNextTempObject.transform)
+            foreach (Transform child in nextNextGroup.transform)
             {
                 child.gameObject.SetActive(true);
             }
@@ -1870,7 +1859,7 @@ public class RunnerScript : MonoBehaviour
         // is hidden and tracking moves to the next index, capped at 100.
         if(behind < -30)
         {
-            currentTempObjet.SetActive(false);
+            currentGroup.SetActive(false);
             
             if(currentVisibleCoinGroupIndex < 100)
                 currentVisibleCoinGroupIndex = currentVisibleCoinGroupIndex + 1;
@@ -1954,13 +1943,13 @@ public class RunnerScript : MonoBehaviour
             messagetype = (int)type;
         }
     }
-    public virtual void showMessage(object type, object txt, object levelxx)
+    public virtual void showMessage(object type, object txt, object level)
     {
         //overloaded showmessage
         Debug.Log(">>>>>> Overloaded showMessage Called");
         premessageboxgamestate = gamestate;
         gamestate = GAME_STATE_SHOWING_MESSAGE;
-        // Only the unlock-level type is handled by this overload. levelxx must be a boxed int, or
+        // Only the unlock-level type is handled by this overload. level must be a boxed int, or
         // the cast throws.
         if (object.Equals(type, MESSAGE_TYPE_UNLOCK_LEVEL))
         {
@@ -1968,7 +1957,7 @@ public class RunnerScript : MonoBehaviour
             messagetype = (int) type;
             // This is the 1-based level number shown on the button. Level 1 corresponds to
             // lockedLevels[0].
-            messageleveltobeupgraded = (int)levelxx;
+            messageleveltobeupgraded = (int)level;
         }
 
     }
