@@ -15,7 +15,7 @@ public class RunnerScript : MonoBehaviour
     public int premessageboxgamestate;
     public int messagetype;
     public int messageleveltobeupgraded;
-    public object msgboxMessage;
+    public string msgboxMessage;
     //Buttons
     public GUIStyle playButtonStyle;
     public GUIStyle shareButtonStyle;
@@ -71,7 +71,7 @@ public class RunnerScript : MonoBehaviour
     public GUIStyle rocketIconStyle;
 
     [System.NonSerialized]
-    public static object showingMenuOnMainMenu;
+    public static int showingMenuOnMainMenu;
     
     public bool gamePaused;
     
@@ -512,7 +512,7 @@ public class RunnerScript : MonoBehaviour
         
         if(gamestate == GAME_STATE_MAINMENU)
         {
-            if(object.Equals(showingMenuOnMainMenu, 1))
+            if(showingMenuOnMainMenu == 1)
             {
                 label1width = Screen.width * 50 / 100;
                 label1width = Mathf.Max(label1width,170);
@@ -1920,7 +1920,7 @@ public class RunnerScript : MonoBehaviour
         } else if (Globals.bonusRocketYear < System.DateTime.Now.Year)
             showMessage(MESSAGE_TYPE_DAILY_BONUS,"");
     }
-    public virtual void showMessage(object type, object txt)
+    public virtual void showMessage(int type, string txt)
     {
         Debug.Log("Show message called");
         // The state in effect before the message is kept so closing the box returns there. A
@@ -1931,33 +1931,32 @@ public class RunnerScript : MonoBehaviour
         // Only the text, daily-bonus and not-enough-coins types are stored here. Any other type
         // still switches to the message state but leaves the previous messagetype and text in
         // place.
-        if(object.Equals(type, MESSAGE_TYPE_DAILY_BONUS))
-            messagetype = (int)type;
-        else if(object.Equals(type, MESSAGE_TYPE_TEXT))
+        if(type == MESSAGE_TYPE_DAILY_BONUS)
+            messagetype = type;
+        else if(type == MESSAGE_TYPE_TEXT)
         {
             msgboxMessage = txt;
-            messagetype= (int)type;
-        }else if(object.Equals(type, MESSAGE_TYPE_NOT_ENOUGH_COINS))
+            messagetype= type;
+        }else if(type == MESSAGE_TYPE_NOT_ENOUGH_COINS)
         {
             msgboxMessage = txt;
-            messagetype = (int)type;
+            messagetype = type;
         }
     }
-    public virtual void showMessage(object type, object txt, object level)
+    public virtual void showMessage(int type, string txt, int level)
     {
         //overloaded showmessage
         Debug.Log(">>>>>> Overloaded showMessage Called");
         premessageboxgamestate = gamestate;
         gamestate = GAME_STATE_SHOWING_MESSAGE;
-        // Only the unlock-level type is handled by this overload. level must be a boxed int, or
-        // the cast throws.
-        if (object.Equals(type, MESSAGE_TYPE_UNLOCK_LEVEL))
+        // Only the unlock-level type is handled by this overload.
+        if (type == MESSAGE_TYPE_UNLOCK_LEVEL)
         {
             msgboxMessage = txt;
-            messagetype = (int) type;
+            messagetype = type;
             // This is the 1-based level number shown on the button. Level 1 corresponds to
             // lockedLevels[0].
-            messageleveltobeupgraded = (int)level;
+            messageleveltobeupgraded = level;
         }
 
     }

@@ -20,7 +20,7 @@ static class Game
         Globals.lockedLevels = new UnityScript.Lang.Array();
         Globals.bonusRocketDay = Globals.bonusRocketMonth = Globals.bonusRocketYear = 0;
         RunnerScript.gamestate = 0;
-        RunnerScript.showingMenuOnMainMenu = null;
+        RunnerScript.showingMenuOnMainMenu = 0;
         if (!keepPrefs)
         {
             Prefs = Path.GetTempFileName();
