@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using UnityScript.Lang;
 using Boo.Lang.Runtime;
 using UnityEngine;
@@ -12,14 +11,12 @@ using UnityEngine;
 public class coinGroupScript : MonoBehaviour {
 
 	public GameObject justin;
-	public object containers;
+	public GameObject[] coinGroups;
 
-
-	public coinGroupScript () {}
 
 	public void Start () {
 		justin = GameObject.Find("Justin");
-		containers = GameObject.FindGameObjectsWithTag("coinGroup");
+		coinGroups = GameObject.FindGameObjectsWithTag("coinGroup");
 
 		// Starting far back means the first playing frame moves the group ahead.
 		Vector3 position = transform.position;
@@ -37,7 +34,7 @@ public class coinGroupScript : MonoBehaviour {
 				// Recycled groups land at least 100 units ahead of Justin: this 50 plus the gap of
 				// 50.
 				float farthest = justin.transform.position.z + 50;
-				foreach (GameObject group in (IEnumerable)containers) {
+				foreach (GameObject group in coinGroups) {
 					if (group.transform.position.z > farthest) {
 						farthest = group.transform.position.z;
 					}

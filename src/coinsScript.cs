@@ -10,8 +10,6 @@ public class coinsScript : MonoBehaviour {
 	public GameObject mysoundObject;
 
 
-	public coinsScript () {}
-
 	public void Start () {
 		runnerScript = (RunnerScript)GameObject.Find("Justin").GetComponent("RunnerScript");
 		mysoundObject = GameObject.Find("CoinSoundEmpty");

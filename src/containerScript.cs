@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using UnityScript.Lang;
 using Boo.Lang.Runtime;
 using UnityEngine;
@@ -8,10 +7,8 @@ using UnityEngine;
 public class containerScript : MonoBehaviour {
 
 	public GameObject justin;
-	public object containers;
+	public GameObject[] containers;
 
-
-	public containerScript () {}
 
 	public void Start () {
 		justin = GameObject.Find("Justin");
@@ -28,7 +25,7 @@ public class containerScript : MonoBehaviour {
 				// Starting at Justin plus 200 keeps a recycled blocker at least 210 units ahead,
 				// or 215 on level 4.
 				float farthest = justin.transform.position.z + 200;
-				foreach (GameObject container in (IEnumerable)containers) {
+				foreach (GameObject container in containers) {
 					if (container.transform.position.z > farthest) {
 						farthest = container.transform.position.z;
 					}
@@ -48,7 +45,7 @@ public class containerScript : MonoBehaviour {
 		} else if (Application.loadedLevel == 4 && RunnerScript.gamestate == RunnerScript.GAME_STATE_PLAYING) {
 			if (transform.position.z < justin.transform.position.z - 50) {
 				float farthest = justin.transform.position.z + 200;
-				foreach (GameObject container in (IEnumerable)containers) {
+				foreach (GameObject container in containers) {
 					if (container.transform.position.z > farthest) {
 						farthest = container.transform.position.z;
 					}

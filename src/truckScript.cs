@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using UnityScript.Lang;
 using Boo.Lang.Runtime;
 using UnityEngine;
@@ -10,10 +9,8 @@ public class truckScript : MonoBehaviour {
 	public float speed;
 	public float roadlocation;
 	public GameObject justin;
-	public object trucks;
+	public GameObject[] trucks;
 
-
-	public truckScript () {}
 
 	public void Start () {
 		// The int Range excludes its maximum, so speed is -20 to -7, always below the -6 test in
@@ -53,7 +50,7 @@ public class truckScript : MonoBehaviour {
 					// Recycled trucks land at least 125 units ahead of Justin, 25 past the
 					// farthest truck.
 					float farthest = justin.transform.position.z + 100;
-					foreach (GameObject truck in (IEnumerable)trucks) {
+					foreach (GameObject truck in trucks) {
 						if (truck.transform.position.z > farthest) {
 							farthest = truck.transform.position.z;
 						}
@@ -85,7 +82,7 @@ public class truckScript : MonoBehaviour {
 				}
 				if (transform.position.z < justin.transform.position.z - 50) {
 					float farthest = justin.transform.position.z + 100;
-					foreach (GameObject truck in (IEnumerable)trucks) {
+					foreach (GameObject truck in trucks) {
 						if (truck.transform.position.z > farthest) {
 							farthest = truck.transform.position.z;
 						}
