@@ -22,7 +22,6 @@ public class FireScript : MonoBehaviour {
     void fire()
     {
         GameObject old_gameObject, new_gameObject;
-        Rigidbody rocket_body;
         int projectileSpeed = 10;
 
         old_gameObject = GameObject.Find("Missile");

@@ -34,13 +34,12 @@ public class RocketCollider : MonoBehaviour {
         {
             Debug.Log("*******ROCKET HIT");
             runnerScript.rocketInTheAir = false;
-            Vector3 distanceAway = col.gameObject.transform.position;
-            Instantiate(exploddddd, distanceAway, transform.rotation);
+            Instantiate(exploddddd, col.gameObject.transform.position, transform.rotation);
             AudioSource.PlayClipAtPoint(MyAudioClip, GameObject.Find("Justin").transform.position);
             // Example: player at z 200 moves the barrier to z 150; a truck goes to z 140.
-            float distAhead = GameObject.Find("Justin").transform.position.z - 50; 
+            float behindJustinZ = GameObject.Find("Justin").transform.position.z - 50; 
             Vector3 newpos = col.gameObject.transform.position;
-            newpos.z = distAhead;
+            newpos.z = behindJustinZ;
             col.gameObject.transform.position = newpos;
             
             Destroy (transform.gameObject);
@@ -51,12 +50,11 @@ public class RocketCollider : MonoBehaviour {
         {
             Debug.Log("*******ROCKET HITS THE TRUCK");
             runnerScript.rocketInTheAir = false;
-            Vector3 distanceAway = col.gameObject.transform.position;
-            Instantiate(exploddddd, distanceAway, transform.rotation);
+            Instantiate(exploddddd, col.gameObject.transform.position, transform.rotation);
             AudioSource.PlayClipAtPoint(MyAudioClip, GameObject.Find("Justin").transform.position);
-            float distAhead = GameObject.Find("Justin").transform.position.z - 60; 
+            float behindJustinZ = GameObject.Find("Justin").transform.position.z - 60; 
             Vector3 newpos = col.gameObject.transform.position;
-            newpos.z = distAhead;
+            newpos.z = behindJustinZ;
             col.gameObject.transform.position = newpos;
             
             Destroy (transform.gameObject);

@@ -19,8 +19,7 @@ public class RocketScriptDelme2 : MonoBehaviour {
     void OnCollisionEnter(Collision col)
     {
         Debug.Log("*******ROCKET HIT");
-        Vector3 distanceAway = col.gameObject.transform.position;
-        GameObject copy = (GameObject)Instantiate(exploddddd, distanceAway, transform.rotation);
+        Instantiate(exploddddd, col.gameObject.transform.position, transform.rotation);
 
     }
 }
