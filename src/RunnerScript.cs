@@ -540,9 +540,9 @@ public class RunnerScript : MonoBehaviour
                 
                 Rect playbutton = new Rect(
                     (Screen.width/2) - ((newwindowwidth * 80 / 100)/2), 
-                    (Screen.height/2) - (((newwindowwidth * 80 / 100) * (float)0.3125)/2),
+                    (Screen.height/2) - (((newwindowwidth * 80 / 100) * 0.3125f)/2),
                     (newwindowwidth * 80 / 100),
-                    ((newwindowwidth * 80 / 100) * (float)0.3125));
+                    ((newwindowwidth * 80 / 100) * 0.3125f));
 
                     
 
@@ -773,8 +773,8 @@ public class RunnerScript : MonoBehaviour
             Rect coinsIconRect = new Rect(bottomBoardRect.x, bottomBoardRect.y + bottomBoardRect.height + 10, bottomBoardRect.height, bottomBoardRect.height);
             Rect coinsLabelRect = new Rect(coinsIconRect.x + coinsIconRect.width, coinsIconRect.y, bottomBoardRect.width - coinsIconRect.width, bottomBoardRect.height);
 
-            Rect playAgainButtonRect = new Rect((Screen.width/2) - (Screen.width * 40 / 100), coinsIconRect.y + coinsIconRect.height + 10, (Screen.width*80/100), (Screen.width*80/100 * (float)31.25 / 100));
-            Rect removeAdsButtonRect = new Rect((Screen.width / 2) - (Screen.width * 30 / 100), playAgainButtonRect.y + playAgainButtonRect.height + 20, Screen.width * 60 / 100, Screen.width * 60 / 100 * (float)31.25 / 100 );
+            Rect playAgainButtonRect = new Rect((Screen.width/2) - (Screen.width * 40 / 100), coinsIconRect.y + coinsIconRect.height + 10, (Screen.width*80/100), (Screen.width*80/100 * 31.25f / 100));
+            Rect removeAdsButtonRect = new Rect((Screen.width / 2) - (Screen.width * 30 / 100), playAgainButtonRect.y + playAgainButtonRect.height + 20, Screen.width * 60 / 100, Screen.width * 60 / 100 * 31.25f / 100 );
 
 			GUI.Box(
                 bottomBoardRect, 
@@ -1020,7 +1020,7 @@ public class RunnerScript : MonoBehaviour
                 Screen.width/2 - (buttonWidth * 30 / 100)/2,
                 scorebox3.y+scorebox3.height + 10,
                 buttonWidth * 30 / 100,
-                buttonWidth * 30 / 100 * (float)0.31
+                buttonWidth * 30 / 100 * 0.31f
             );
             
 			GUI.Box(
