@@ -989,49 +989,49 @@ public class RunnerScript : MonoBehaviour
         }
         else if(gamestate == GAME_STATE_SETTINGS)
         {
-			Rect tiltbackboadBox = new Rect(
+			Rect tiltLabelBox = new Rect(
                 Screen.width/2 - Mathf.Max(Screen.width * 50 /100, 170)/2,
                 Screen.height/2 - (Screen.width * 40 /100 * 50/100) - Mathf.Max((Screen.width*10/100),40) -20,
                 Mathf.Max(Screen.width * 50 /100, 170),
                 Mathf.Max((Screen.width * 10/100), 40)
             );
             
-			Rect scoreBoxForTilt1 = new Rect(
-  				tiltbackboadBox.x,
-				tiltbackboadBox.y + tiltbackboadBox.height + 20,
-				tiltbackboadBox.width,
-				tiltbackboadBox.height);
+			Rect tiltSliderRect = new Rect(
+  				tiltLabelBox.x,
+				tiltLabelBox.y + tiltLabelBox.height + 20,
+				tiltLabelBox.width,
+				tiltLabelBox.height);
 			
-            Rect tiltBackBoardBox2 = new Rect(
-                tiltbackboadBox.x, 
-                scoreBoxForTilt1.y + scoreBoxForTilt1.height + 30, 
-                tiltbackboadBox.width,
-                tiltbackboadBox.height
+            Rect musicLabelBox = new Rect(
+                tiltLabelBox.x, 
+                tiltSliderRect.y + tiltSliderRect.height + 30, 
+                tiltLabelBox.width,
+                tiltLabelBox.height
             );
 			
 			
-			Rect scorebox3 = new Rect(
-                tiltbackboadBox.x,
-                tiltBackBoardBox2.y + tiltBackBoardBox2.height + 20,
-                tiltbackboadBox.width,
-                tiltbackboadBox.height
+			Rect musicSliderRect = new Rect(
+                tiltLabelBox.x,
+                musicLabelBox.y + musicLabelBox.height + 20,
+                tiltLabelBox.width,
+                tiltLabelBox.height
             );
             Rect backButtonRect = new Rect(
                 Screen.width/2 - (buttonWidth * 30 / 100)/2,
-                scorebox3.y+scorebox3.height + 10,
+                musicSliderRect.y+musicSliderRect.height + 10,
                 buttonWidth * 30 / 100,
                 buttonWidth * 30 / 100 * 0.31f
             );
             
 			GUI.Box(
-				tiltbackboadBox,
+				tiltLabelBox,
 				"<size="+fontSize+">Tilt Sensitivity</size>"
 			);
 			
 			// The slider shows the sensitivity times 50, over 10 to 110. So sensitivity ranges
 			// from 0.2 to 2.2, and 1.0 shows as 50.
 			accelerationFactor = GUI.HorizontalSlider(
-                scoreBoxForTilt1, 
+                tiltSliderRect, 
                 accelerationFactor*50, 
                 10.0f, 
                 110.0f
@@ -1039,12 +1039,12 @@ public class RunnerScript : MonoBehaviour
 			
 			
 			GUI.Box( 
-                tiltBackBoardBox2,
+                musicLabelBox,
 				"<size="+fontSize+">Music Volume</size>"
 			);
 
             musicVolume = GUI.HorizontalSlider(
-                scorebox3, 
+                musicSliderRect, 
                 musicVolume, 
                 0, 
                 1.0f
